@@ -39,6 +39,13 @@ public static class Program
                 case "wait": for (int i = 0; i < Math.Round(Number(words[1]) / 0.1f); i++) Engine.Frame(0.1f); break;
                 case "scene": Application.LoadLevel(words[1]); break;
                 case "show": Show(); break;
+                case "play": Find(words[1]).GetComponent<Animator>().Play(words[2]); break;
+                case "hit": Hit(Find(words[1]), Find(words[2])); break;
+                case "enter": Find(words[1]).SendMessage("OnTriggerEnter", Find(words[2]).GetComponent<Collider>()); break;
+                case "exit": Find(words[1]).SendMessage("OnTriggerExit", Find(words[2]).GetComponent<Collider>()); break;
+                case "flame": Find(words[1]).SendMessage("OnParticleCollision", GameObject.Find("Flame")); break;
+                case "button": Engine.PressButton(words[1]); break;
+                case "timescale": Time.timeScale = Number(words[1]); break;
                 default: Console.WriteLine("unknown command: " + words[0]); return;
             }
         }
@@ -65,6 +72,20 @@ public static class Program
         if (button == null) Console.WriteLine("no button for " + method);
         else if (!button.interactable) Console.WriteLine(button.name + " is greyed out");
         else button.onClick.Invoke();
+    }
+
+    // The two colliders touch: each side gets one contact point, sent as Unity's physics sends it, to
+    // the object that holds the collider and to those above it.
+    private static void Hit(GameObject first, GameObject second)
+    {
+        Vector3 point = second.transform.position;
+        foreach (GameObject[] pair in new[] { new[] { first, second }, new[] { second, first } })
+        {
+            Collider collider = pair[1].GetComponentInChildren<Collider>();
+            if (collider == null) throw new ArgumentException(pair[1].name + " has no collider");
+            Collision collision = new Collision(collider, point);
+            for (Transform t = pair[0].transform; t != null; t = t.parent) t.gameObject.SendMessage("OnCollisionEnter", collision);
+        }
     }
 
     // Sets a public field as the UI or the Inspector would; a control's change then runs its handler.
@@ -112,7 +133,7 @@ public static class Program
         if (c is NavMeshAgent)
         {
             NavMeshAgent n = (NavMeshAgent)c;
-            return " agent height " + n.height.ToString(CultureInfo.InvariantCulture) + (n.destination != null ? " heading to " + n.destination : "") + (n.stopped ? " stopped" : "");
+            return " agent" + (n.baseOffset != 0f ? " height " + n.height.ToString(CultureInfo.InvariantCulture) + " offset " + n.baseOffset.ToString(CultureInfo.InvariantCulture) : "") + (n.destination != null ? " heading to " + n.destination : "") + (n.stopped ? " stopped" : "");
         }
         if (c.GetType().Assembly == typeof(Component).Assembly) return "";
         return " " + c.GetType().Name + string.Concat(c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)

@@ -19,7 +19,7 @@ public static partial class Scenes
         Scene("ScoresMenu", ScoresMenu);
         Scene("MoreMenu", () => Buttons(Add<MoreScreen>("MoreScreen"), null, "BackButtonPressed", "BoTButtonPressed", "FfGButtonPressed", "TTButtonPressed", "FCButtonPressed"));
         Scene("GameOver", () => Add<GameOverScreen>("GameOverScreen"));
-        foreach (string chapter in new[] { "DeathArena", "DragonBoss", "DragonoidArmy", "RedSky" }) Scene(chapter, () => { });
+        Chapters();
     }
 
     private static void Scene(string name, Action build)

@@ -17,6 +17,8 @@ public abstract class HostTest
         BillingService.paysPurchases = false;
         Time.timeScale = 1f;
         GameOverScreen.userWon = false;
+        DragonoidHealth.totalNumOfDeadDragonoids = 0;
+        RedDragonHealth.totalNumOfDeadRedDragons = 0;
     }
 
     protected static string Start(params string[] lines)

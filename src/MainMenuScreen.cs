@@ -129,11 +129,10 @@ public class MainMenuScreen : GenericScreen, OpenIABManager.OpenIABManagerListen
 		string twtlang = "en";
 		string twtlangEncoded = WWW.EscapeURL (twtlang);
 		
-		// The separators here are written as the HTML entity "&amp;", not a bare ampersand, so the
-		// parameters after text reach the site in that form.
+		// The link is opened as a URL, not HTML, so the parameters are joined with a bare "&".
 		string twitterurl = "http://twitter.com/intent/tweet?text="
-			+ twttextEncoded + "&amp;url=" + twturlEncoded + "&amp;related="
-				+ twtrelatedEncoded + "&amp;lang=" + twtlangEncoded;
+			+ twttextEncoded + "&url=" + twturlEncoded + "&related="
+				+ twtrelatedEncoded + "&lang=" + twtlangEncoded;
 		
 		Application.OpenURL (twitterurl);
 	} //end of TwitterButtonPressed()

@@ -51,7 +51,7 @@ public class MenuTests : HostTest
         string output = Start("click FBButtonPressed", "click TwitterButtonPressed", "click GooglePlusButtonPressed");
         Assert.Contains("URL opened: https://www.facebook.com/dialog/share?app_id=YOUR_FACEBOOK_APP_ID&href=" + store + "&", output);
         Assert.Contains("URL opened: http://twitter.com/intent/tweet?text=", output);
-        Assert.Contains("url=" + store + "&", output);
+        Assert.Contains("&url=" + store + "&related=zenderen&lang=en\n", output);
         Assert.Contains("URL opened: https://plus.google.com/share?url=" + store + "\n", output);
     }
 

@@ -88,12 +88,17 @@ public static class Program
         }
     }
 
-    // Sets a public field as the UI or the Inspector would; a control's change then runs its handler.
+    // Sets a public field or property as the UI or the Inspector would; a control's change then runs its handler.
     private static void Set(GameObject go, string[] member, string value)
     {
         Component component = go.GetComponentsInChildren<Component>().First(c => c.GetType().Name == member[0]);
         FieldInfo field = component.GetType().GetField(member[1]);
-        field.SetValue(component, Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
+        if (field != null) field.SetValue(component, Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
+        else
+        {
+            PropertyInfo property = component.GetType().GetProperty(member[1]);
+            property.SetValue(component, Convert.ChangeType(value, property.PropertyType, CultureInfo.InvariantCulture));
+        }
         FieldInfo changed = component.GetType().GetField("onValueChanged");
         if (changed != null) ((UnityEvent)changed.GetValue(component)).Invoke();
     }

@@ -15,6 +15,7 @@ public abstract class HostTest
         PlayerPrefs.DeleteAll();
         PlayGamesPlatform.Instance.SignOut();
         BillingService.paysPurchases = false;
+        BillingService.started = false;
         Time.timeScale = 1f;
         GameOverScreen.userWon = false;
         DragonoidHealth.totalNumOfDeadDragonoids = 0;

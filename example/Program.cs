@@ -16,6 +16,8 @@ public static class Program
         Start();
         string line;
         while ((line = Console.ReadLine()) != null) Execute(line);
+        // Unity writes PlayerPrefs when the program quits.
+        PlayerPrefs.Save();
     }
 
     public static void Start()

@@ -85,7 +85,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>Kept in the file PlayerPrefs.txt in the working folder, written on every change.</summary>
+    /// <summary>Kept in the file PlayerPrefs.txt in the working folder, written by Save, as Unity also
+    /// does when the program quits.</summary>
     public static class PlayerPrefs
     {
         private const string FILE = "PlayerPrefs.txt";
@@ -126,9 +127,9 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") { return HasKey(key) ? Values[key] : defaultValue; }
         public static void SetInt(string key, int value) { SetString(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetFloat(string key, float value) { SetString(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Values[key] = value; Save(); }
+        public static void SetString(string key, string value) { Values[key] = value; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
+        public static void DeleteAll() { Values.Clear(); }
         public static void Save() { File.WriteAllLines(FILE, Values.Select(pair => pair.Key + "\t" + pair.Value)); }
     }
 

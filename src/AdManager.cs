@@ -90,7 +90,7 @@ public abstract class AdManager
         if (interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
-            interstitial.LoadAd(CreateAdRequest());
+            RequestInterstitial ();
         }
     }
 

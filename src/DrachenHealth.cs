@@ -123,6 +123,8 @@ public class DrachenHealth : MonoBehaviour
 			if (drachen2Health == null || drachen2Health.GetIsDead())
 			{
 				Invoke("LoadGameOverScreen", 2f);
+				// The level load clears this object; a Destroy due at the same moment could cancel the Invoke.
+				return;
 			}
 		}
 

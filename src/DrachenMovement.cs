@@ -144,6 +144,7 @@ public class DrachenMovement : MonoBehaviour
     void Walk()
     {
         anim.SetBool("IsWalking", true);
+        nav.Resume();
 
         // Only the object named "DrachenInAir" plays the wings sound.
         if (transform.name.Equals("DrachenInAir") && wingsSound != null )

@@ -98,10 +98,11 @@ public class DragonBossHealth : MonoBehaviour
         if (dragonOtherHealth == null || dragonOtherHealth.GetIsDead ())
         {
             Invoke ("LoadGameOverScreen", 1f);
+            // The level load clears this object; a Destroy due at the same moment could cancel the Invoke.
+            return;
         }
 
-        // The one-second delay lets the death animation start and keeps the object alive until the
-        // Invoke fires.
+        // The one-second delay lets the death animation start.
         Destroy (gameObject, 1f);
     }
 

@@ -124,6 +124,7 @@ public class DragonBossMovement : MonoBehaviour
     void Fly()
     {
         anim.SetBool("IsFlying", true);
+        nav.Resume();
         wingsSound.PlaySound();
         // Flight lasts 3 to 4 seconds before the timer would matter, but the timer only counts
         // down while posing.

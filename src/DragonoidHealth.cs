@@ -87,6 +87,8 @@ public class DragonoidHealth : MonoBehaviour
 		if( totalNumOfDeadDragonoids == DragonoidHealth.totalNumOfDragonoids )
         {
             Invoke ("LoadGameOverScreen", 1f);
+            // The level load clears this object; a Destroy due at the same moment could cancel the Invoke.
+            return;
         }
 
         Destroy (gameObject, 1f);

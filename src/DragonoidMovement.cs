@@ -152,6 +152,7 @@ public class DragonoidMovement : MonoBehaviour
     {
         anim.SetBool("IsWalking", false);
         anim.SetBool("IsFlying", true);
+        nav.Resume();
 
         if (wingsSound != null)
         {
@@ -165,6 +166,7 @@ public class DragonoidMovement : MonoBehaviour
     {
         anim.SetBool("IsWalking", true);
         anim.SetBool("IsFlying", false);
+        nav.Resume();
 
         if (wingsSound != null)
         {

@@ -84,6 +84,8 @@ public class RedDragonHealth : MonoBehaviour
         if( totalNumOfDeadRedDragons == RedDragonHealth.totalNumOfRedDragons )
         {
             Invoke ("LoadGameOverScreen", 1f);
+            // The level load clears this object; a Destroy due at the same moment could cancel the Invoke.
+            return;
         }
 		
         Destroy (gameObject, 1f);

@@ -140,6 +140,7 @@ public class RedDragonMovement : MonoBehaviour
     void Fly()
     {
         anim.SetBool("IsFlying", true);
+        nav.Resume();
 
         if (wingsSound != null)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): not the ad service. An ad loads
-// at once; showing and hiding print one line.
+// at once, a fullscreen ad object shows only one ad, and showing and hiding print one line.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -26,10 +26,10 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        private bool loaded;
+        private bool loaded, shown;
         public InterstitialAd(string adUnitId) { }
-        public void LoadAd(AdRequest request) { loaded = true; }
+        public void LoadAd(AdRequest request) { loaded = !shown; }
         public bool IsLoaded() { return loaded; }
-        public void Show() { loaded = false; Console.WriteLine("fullscreen ad shown"); }
+        public void Show() { loaded = false; shown = true; Console.WriteLine("fullscreen ad shown"); }
     }
 }

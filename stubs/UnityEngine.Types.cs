@@ -184,14 +184,15 @@ namespace UnityEngine
         public Collision(Collider collider, Vector3 point) { this.collider = collider; contacts = new[] { new ContactPoint { point = point } }; }
     }
 
-    /// <summary>Keeps where it was sent and whether it was stopped; nothing moves it.</summary>
+    /// <summary>Keeps where it was sent and whether it was stopped (until Resume); nothing moves it.</summary>
     public class NavMeshAgent : Behaviour
     {
         public float height = 2f, baseOffset;
         public Vector3? destination { get; private set; }
         public bool stopped { get; private set; }
-        public bool SetDestination(Vector3 target) { destination = target; stopped = false; return true; }
+        public bool SetDestination(Vector3 target) { destination = target; return true; }
         public void Stop(bool stopUpdates) { stopped = true; }
+        public void Resume() { stopped = false; }
     }
 
     public class GUIText : Behaviour

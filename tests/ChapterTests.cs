@@ -14,6 +14,14 @@ public class ChapterTests : HostTest
     private static T Of<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
     private static int Count(string name) { return Engine.objects.Count(o => o.name == name); }
 
+    // A touch makes the dragon pose; once it moves again, its stopped agent must run.
+    private static void MovesAgainAfterAPose(string dragon, string movingFlag)
+    {
+        Run("hit " + dragon + " Spear");
+        while (!Of<Animator>(dragon).GetBool(movingFlag)) Run("wait 1");
+        Assert.False(Of<NavMeshAgent>(dragon).stopped);
+    }
+
     // Kills the first living clone of each wave, then lets it go; the last death loads GameOver.
     private static string KillWave(string enemy, int enemies, int hits, string collider)
     {
@@ -128,6 +136,7 @@ public class ChapterTests : HostTest
         Assert.Equal(2, Of<ParticleSystem>("Flame").plays);
         Run("exit Drachen Player", "wait 9");
         Assert.Equal(2, Of<ParticleSystem>("Flame").plays);
+        MovesAgainAfterAPose("Drachen", "IsWalking");
         Run("set Player PlayerHealth.currentHealth 0");
         Assert.Contains("PlayerDead", Run("show").Split('\n').First(l => l.StartsWith("Drachen ")));
     }
@@ -137,6 +146,7 @@ public class ChapterTests : HostTest
     {
         Chapter(2);
         Assert.Contains("DragonBossParent Animator IsFlying=True agent heading to (10.0, 0.0, 5.0)", Run("show"));
+        MovesAgainAfterAPose("DragonBossParent", "IsFlying");
         Run("scene DragonoidArmy", "wait 20.5");
         Of<Animator>("Dragonoid(Clone)").SetBool("IsFlying", true);
         Run("wait 1");
@@ -145,6 +155,7 @@ public class ChapterTests : HostTest
         NavMeshAgent agent = Of<NavMeshAgent>("RedDragon(Clone)");
         Assert.InRange(agent.height, 260f, 320f);
         Assert.Equal(agent.height * 0.8214286f, agent.baseOffset);
+        MovesAgainAfterAPose("RedDragon(Clone)", "IsFlying");
     }
 
     [Fact]

@@ -213,6 +213,7 @@ public class MenuTests : HostTest
     public void AdsShowOnlyWhileTheProfileShowsAds()
     {
         Assert.Contains("fullscreen ad shown", Start("click PlayButtonPressed", "click Chapter1Pressed"));
+        Assert.Contains("fullscreen ad shown", Run("scene PlayMenu", "click Chapter1Pressed"));
         PlayerPrefs.SetInt("ShowAds", 0);
         BillingService.paysPurchases = true;
         string output = Start("click PlayButtonPressed", "click Chapter1Pressed", "scene UnlockMenu", "click UnlockLethalSpearClicked");

@@ -7,8 +7,8 @@ using UnityEngine;
 public class DragonoidHealth : MonoBehaviour
 {
     /// <summary>
-    /// Both counters are static and shared by every instance; nothing shown resets them between
-    /// scenes.
+    /// Both counters are static and shared by every instance; the play menu resets the dead count
+    /// when it starts the chapter.
     /// </summary>
     public static int totalNumOfDragonoids = 10;
     public static int totalNumOfDeadDragonoids;

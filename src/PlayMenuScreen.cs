@@ -89,6 +89,7 @@ public class PlayMenuScreen : GenericScreen
 		VibrateManager.Vibrate ();
 		AdManager.DisplayFullscreenAd ();
 		GameOverScreen.currentChapter = 3;
+		DragonoidHealth.totalNumOfDeadDragonoids = 0;
 		LevelManager.Load ("DragonoidArmy");
 	} //end of Chapter3Pressed()
 
@@ -96,6 +97,7 @@ public class PlayMenuScreen : GenericScreen
 		VibrateManager.Vibrate ();
 		AdManager.DisplayFullscreenAd ();
 		GameOverScreen.currentChapter = 4;
+		RedDragonHealth.totalNumOfDeadRedDragons = 0;
 		LevelManager.Load ("RedSky");
 	} //end of Chapter4Pressed()
 

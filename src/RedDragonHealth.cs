@@ -6,7 +6,8 @@ using UnityEngine;
 public class RedDragonHealth : MonoBehaviour
 {
     /// <summary>
-    /// Static counters are shared by every red dragon and are not reset by anything shown.
+    /// Static counters are shared by every red dragon; the play menu resets the dead count when it
+    /// starts the chapter.
     /// </summary>
     public static int totalNumOfRedDragons = 18;
     public static int totalNumOfDeadRedDragons;

@@ -107,6 +107,9 @@ public class ChapterTests : HostTest
         Assert.Equal(10, Count("Dragonoid(Clone)"));
         Assert.Contains("level loaded: GameOver", KillWave("Dragonoid(Clone)", 10, 4, "ReleasedArcaneArrowCollider"));
         Assert.True(GameOverScreen.userWon);
+        Chapter(3);
+        Run("wait 201");
+        Assert.Contains("level loaded: GameOver", KillWave("Dragonoid(Clone)", 10, 4, "ReleasedArcaneArrowCollider"));
     }
 
     [Fact]
@@ -119,6 +122,9 @@ public class ChapterTests : HostTest
         Assert.Equal(30f, Of<RedDragonHealth>("RedDragon(Clone)").currentHealth);
         Assert.Contains("level loaded: GameOver", KillWave("RedDragon(Clone)", 18, 2, "CrossBowArrowCollider"));
         Assert.Equal(18 * 330, ScoreManager.score);
+        Chapter(4);
+        Run("wait 361");
+        Assert.Contains("level loaded: GameOver", KillWave("RedDragon(Clone)", 18, 2, "CrossBowArrowCollider"));
     }
 
     [Fact]
@@ -129,7 +135,7 @@ public class ChapterTests : HostTest
         Assert.Contains("Drachen Animator IsWalking=False agent heading to (10.0, 0.0, 5.0) stopped", Run("hit Drachen Spear", "show"));
         Run("enter Drachen Player", "wait 8.1");
         Assert.Equal(1, Of<ParticleSystem>("Flame").plays);
-        Assert.Contains("triggers=Attack", Run("show"));
+        Assert.Contains("Attack agent", Run("show"));
         Run("wait 7");
         Assert.Equal(1, Of<ParticleSystem>("Flame").plays);
         Run("wait 1.1");

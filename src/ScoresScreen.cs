@@ -106,7 +106,7 @@ public class ScoresScreen : GenericScreen
 			Dictionary<string, int> scoresStatus = playerProfile.GetScoresStatus ();
 
 			if (scores ["CHAPTER1HIGHESTSCORE"] != 0 && scoresStatus ["CHAPTER1HIGHESTSCORE"] == 0) {
-				Social.ReportScore ((long) scores ["CHAPTER1HIGHESTSCORE"], "CgkIyLzv_JICEAIQBQ", (bool success) => {
+				Social.ReportScore (scores ["CHAPTER1HIGHESTSCORE"], "CgkIyLzv_JICEAIQBQ", (bool success) => {
 					if (success) {
 						scoresStatus ["CHAPTER1HIGHESTSCORE"] = 1;
 					}
@@ -114,7 +114,7 @@ public class ScoresScreen : GenericScreen
 			} //end of CHAPTER1HIGHESTSCORE
 
 			if (scores ["CHAPTER2HIGHESTSCORE"] != 0 && scoresStatus ["CHAPTER2HIGHESTSCORE"] == 0) {
-				Social.ReportScore ((long) scores ["CHAPTER2HIGHESTSCORE"], "CgkIyLzv_JICEAIQBg", (bool success) => {
+				Social.ReportScore (scores ["CHAPTER2HIGHESTSCORE"], "CgkIyLzv_JICEAIQBg", (bool success) => {
 					if (success) {
 						scoresStatus ["CHAPTER2HIGHESTSCORE"] = 1;
 					}
@@ -122,7 +122,7 @@ public class ScoresScreen : GenericScreen
 			} //end of CHAPTER2HIGHESTSCORE
 	
 			if (scores ["CHAPTER3HIGHESTSCORE"] != 0 && scoresStatus ["CHAPTER3HIGHESTSCORE"] == 0) {
-				Social.ReportScore ((long) scores ["CHAPTER3HIGHESTSCORE"], "CgkIyLzv_JICEAIQBw", (bool success) => {
+				Social.ReportScore (scores ["CHAPTER3HIGHESTSCORE"], "CgkIyLzv_JICEAIQBw", (bool success) => {
 					if (success) {
 						scoresStatus ["CHAPTER3HIGHESTSCORE"] = 1;
 					}
@@ -130,7 +130,7 @@ public class ScoresScreen : GenericScreen
 			} //end of CHAPTER3HIGHESTSCORE
 
 			if (scores ["CHAPTER4HIGHESTSCORE"] != 0 && scoresStatus ["CHAPTER4HIGHESTSCORE"] == 0) {
-				Social.ReportScore ((long) scores ["CHAPTER4HIGHESTSCORE"], "CgkIyLzv_JICEAIQCA", (bool success) => {
+				Social.ReportScore (scores ["CHAPTER4HIGHESTSCORE"], "CgkIyLzv_JICEAIQCA", (bool success) => {
 					if (success) {
 						scoresStatus ["CHAPTER4HIGHESTSCORE"] = 1;
 					}

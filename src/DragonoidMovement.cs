@@ -69,11 +69,10 @@ public class DragonoidMovement : MonoBehaviour
 						deltaY += 0.1f;
 					}
 
-					Vector3 tmpPosition = new Vector3 (transform.position.x,
+					// Position is changed directly on top of the agent's own movement each frame.
+					transform.position = new Vector3 (transform.position.x,
                         transform.position.y + deltaY,
                         transform.position.z); 
-					// Position is changed directly on top of the agent's own movement each frame.
-					transform.position = tmpPosition;
 				}
 				else
 				{

@@ -36,9 +36,8 @@ public class RedDragonMovement : MonoBehaviour
         // an offset of about 230.
         float height = Random.Range (260f, 320f);
         float factor = 0.8214286f;
-        float newBaseOffset = height * factor;
         nav.height = height;
-        nav.baseOffset = newBaseOffset;
+        nav.baseOffset = height * factor;
 
     }
     

@@ -102,25 +102,25 @@ public class DrachenHealth : MonoBehaviour
 			tag2 = "Drachen2";
 		}
 		
-		GameObject drachenInAir = GameObject.FindGameObjectWithTag(tag);
-		GameObject drachen2 = GameObject.FindGameObjectWithTag(tag2);
+		GameObject drachenOther = GameObject.FindGameObjectWithTag(tag);
+		GameObject drachenOther2 = GameObject.FindGameObjectWithTag(tag2);
 		
-		DrachenHealth drachenInAirHealth = null;
-		DrachenHealth drachen2Health = null;
+		DrachenHealth drachenOtherHealth = null;
+		DrachenHealth drachenOther2Health = null;
 		
-		if(drachenInAir != null) {
-			drachenInAirHealth = drachenInAir.GetComponent<DrachenHealth>();
+		if(drachenOther != null) {
+			drachenOtherHealth = drachenOther.GetComponent<DrachenHealth>();
 		}
-		if(drachen2 != null) {
-			drachen2Health = drachen2.GetComponent<DrachenHealth>();
+		if(drachenOther2 != null) {
+			drachenOther2Health = drachenOther2.GetComponent<DrachenHealth>();
 		}
 		
 
 		// A dragon that is not found counts as dead, so the win screen loads only when neither
 		// other one is alive.
-		if (drachenInAirHealth == null || drachenInAirHealth.GetIsDead())
+		if (drachenOtherHealth == null || drachenOtherHealth.GetIsDead())
 		{
-			if (drachen2Health == null || drachen2Health.GetIsDead())
+			if (drachenOther2Health == null || drachenOther2Health.GetIsDead())
 			{
 				Invoke("LoadGameOverScreen", 2f);
 				// The level load clears this object; a Destroy due at the same moment could cancel the Invoke.

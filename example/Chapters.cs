@@ -21,8 +21,8 @@ public static partial class Scenes
             Arena();
             foreach (string name in new[] { "DragonBossParent", "DragonBossParent2" }) Enemy<DragonBossHealth, DragonBossMovement>(name);
         });
-        Scene("DragonoidArmy", () => { Arena(); Spawner(Enemy<DragonoidHealth, DragonoidMovement>("Dragonoid"), 10); });
-        Scene("RedSky", () => { Arena(); Spawner(Enemy<RedDragonHealth, RedDragonMovement>("RedDragon"), 18); });
+        Scene("DragonoidArmy", () => { Arena(); Spawner(Enemy<DragonoidHealth, DragonoidMovement>("Dragonoid"), DragonoidHealth.totalNumOfDragonoids); });
+        Scene("RedSky", () => { Arena(); Spawner(Enemy<RedDragonHealth, RedDragonMovement>("RedDragon"), RedDragonHealth.totalNumOfRedDragons); });
         Scene("Demo", Demo);
     }
 

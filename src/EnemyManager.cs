@@ -36,10 +36,10 @@ public class EnemyManager : MonoBehaviour
 
        int spawnPointIndex = Random.Range (0, spawnPoints.Length);
        
-       GameObject enemyPrefab = Instantiate(
+       GameObject spawnedEnemy = Instantiate(
             enemy, 
             spawnPoints[spawnPointIndex].position, 
             spawnPoints[spawnPointIndex].rotation) as GameObject;
-       enemyPrefab.SetActive(true);
+       spawnedEnemy.SetActive(true);
     }
 }

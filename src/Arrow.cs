@@ -12,11 +12,11 @@ public class Arrow : MonoBehaviour {
 		        || (gameObject.name).Equals ("DualCrossBowArrow1")
 		        || (gameObject.name).Equals ("DualCrossBowArrow2"))) {
 			// The short delay leaves the arrow in place for a moment before removal.
-			Invoke("DestoryArrow", 0.05f);
+			Invoke("DestroyArrow", 0.05f);
 		}
 	}
 
-	private void DestoryArrow() {
+	private void DestroyArrow() {
 		Destroy (gameObject);
-	} //end of DestoryArrow()
+	} //end of DestroyArrow()
 }

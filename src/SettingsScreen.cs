@@ -45,8 +45,8 @@ public class SettingsScreen : GenericScreen
 
 	private void UpdateVolumeLabel() {
 		// Slider range 0 to 1 is shown as a percent: 0.756 becomes 76%.
-		int volumeInPercenatage = Mathf.RoundToInt (volumeValue.value * 100);
-		volumeLabel.text = volumeInPercenatage.ToString() + "%";
+		int volumeInPercentage = Mathf.RoundToInt (volumeValue.value * 100);
+		volumeLabel.text = volumeInPercentage.ToString() + "%";
 	} //end of UpdateVolumeLabel()
 
 	public void VibrateValueChanged(){
